@@ -23,13 +23,13 @@ public class WorldLoop : MonoBehaviour
     {
         if (GameObject.Find("Player").GetComponent<EffectsHolder>().LoopEndEffectOn == false)
         {
+            // Steve starts at the player's position, so a wrap changes only the coordinate it wraps.
+            Steve = GameObject.Find("Player").transform.position;
             if (worldedgeX != 0)
             {
                 if (GameObject.Find("Player").transform.position.x > this.gameObject.transform.position.x + worldedgeX)
                 {
                     Elmo = GameObject.Find("Player").transform.rotation;
-                    // Only x changes here. The y and z in Steve come from earlier frames, so the
-                    // player lands at the last stored y and z, not the current ones.
                     Steve.x = this.gameObject.transform.position.x - worldedgeX;
                     GameObject.Find("Player").transform.SetPositionAndRotation(Steve, Elmo);
                 }
@@ -74,8 +74,6 @@ public class WorldLoop : MonoBehaviour
                     GameObject.Find("Player").transform.SetPositionAndRotation(Steve, Elmo);
                 }
             }
-            // Nothing keeps Steve.z following the player when worldedgeZ is zero, so a y wrap can
-            // move z to a stored value.
             if (worldedgeY != 0)
             {
                 if (GameObject.Find("Player").transform.position.y > this.gameObject.transform.position.y + worldedgeY)
