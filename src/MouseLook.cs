@@ -42,7 +42,7 @@ public class MouseLook : MonoBehaviour
     public Vector3 Josh7;
     public Vector3 JoshTheFirst;
     public int intThang = 0;
-    private Quaternion Elmo;
+    private Quaternion Elmo = Quaternion.identity;
 
     void Start () {
             Cursor.lockState = CursorLockMode.Locked;
@@ -112,8 +112,8 @@ public class MouseLook : MonoBehaviour
         
 
         // Runs for the first 3 frames in SampleScene. It removes the TagTeam1 object, such as a
-        // duplicate left by a reload, and puts the player at the start position. Elmo is never
-        // assigned, so the rotation is the default Quaternion.
+        // duplicate left by a reload, and puts the player at the start position, turned by Elmo,
+        // which stays the identity rotation.
         if(GameObject.FindGameObjectWithTag("Player") && SceneManager.GetActiveScene() == SceneManager.GetSceneByName("SampleScene") && intThang < 3)
         {
             Destroy(GameObject.FindGameObjectWithTag("TagTeam1"));

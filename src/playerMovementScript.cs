@@ -89,19 +89,19 @@ public class playerMovementScript : MonoBehaviour
             stepSoundGrass.Pause();
         }
 
-        // The landing sound plays on the first grounded frame after a jump. Because it checks
-        // before the jump below, it cannot fire on the takeoff frame.
-        if(isJumping && isGrounded)
+        // The landing sound plays on the first grounded frame after a jump once the player falls.
+        // The ground check still overlaps the ground just after takeoff, while velocity.y is up.
+        if(isJumping && isGrounded && velocity.y < 0)
         {
             jumpSound.Play();
             isJumping = false;
         }
-        if(isJumping && isGroundedWet)
+        if(isJumping && isGroundedWet && velocity.y < 0)
         {
             jumpSoundPuddle.Play();
             isJumping = false;
         }
-        if(isJumping && isGroundedGrass)
+        if(isJumping && isGroundedGrass && velocity.y < 0)
         {
             jumpSoundGrass.Play();
             isJumping = false;

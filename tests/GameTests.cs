@@ -56,7 +56,13 @@ public partial class GameTests
         Assert.Equal(1f + lift, player.transform.position.y, 4);
         Assert.False(movement.jumpSound.isPlaying);
         Game.Frame("");
+        Assert.False(movement.jumpSound.isPlaying);
+        for (int i = 0; i < 80; i++)
+        {
+            Game.Frame("");
+        }
         Assert.True(movement.jumpSound.isPlaying);
+        Assert.Equal(1f, player.transform.position.y, 1);
 
         Game.Start();
         player = GameObject.Find("Player");

@@ -149,6 +149,7 @@ public partial class GameTests
         Assert.Equal(new Vector3(3f, 6f, 20f), Cross(new Vector3(3f, 1f, -21f)));
         loop.worldedgeX = 0f;
         Assert.Equal(new Vector3(30f, 1f, 5f), Cross(new Vector3(30f, 1f, 5f)));
+        loop.worldedgeZ = 0f;
         loop.worldedgeY = 10f;
         loop.optionalY = 0f;
         Assert.Equal(new Vector3(3f, -10f, 3f), Cross(new Vector3(3f, 11f, 3f)));
