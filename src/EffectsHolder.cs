@@ -116,70 +116,70 @@ public class EffectsHolder : MonoBehaviour
             case 0:
             // The tag search runs again on every pass and every index. Any SceneMusic object
             // without an AudioSource throws.
-            for(int ThisIsCool = 0; ThisIsCool < GameObject.FindGameObjectsWithTag("SceneMusic").Length; ThisIsCool++)
+            for(int i = 0; i < GameObject.FindGameObjectsWithTag("SceneMusic").Length; i++)
             {
-                GameObject.FindGameObjectsWithTag("SceneMusic")[ThisIsCool].GetComponent<AudioSource>().mute = false;
+                GameObject.FindGameObjectsWithTag("SceneMusic")[i].GetComponent<AudioSource>().mute = false;
             }
             Lemmings.mute = true;
             Lemmings2.mute = true;
             Lemmings3.mute = true;
             // Each ghost wall needs both a MeshRenderer and a MeshCollider, or this line throws.
-            for(int Herpderp = 0; Herpderp < GameObject.FindGameObjectsWithTag("GhostWallLevel3").Length; Herpderp++)
+            for(int i = 0; i < GameObject.FindGameObjectsWithTag("GhostWallLevel3").Length; i++)
             {
-                GameObject.FindGameObjectsWithTag("GhostWallLevel3")[Herpderp].GetComponent<MeshRenderer>().enabled = true;
-                GameObject.FindGameObjectsWithTag("GhostWallLevel3")[Herpderp].GetComponent<MeshCollider>().enabled = true;
+                GameObject.FindGameObjectsWithTag("GhostWallLevel3")[i].GetComponent<MeshRenderer>().enabled = true;
+                GameObject.FindGameObjectsWithTag("GhostWallLevel3")[i].GetComponent<MeshCollider>().enabled = true;
             }
             break;
             case 1:
-            for(int ThisIsCool2 = 0; ThisIsCool2 < GameObject.FindGameObjectsWithTag("SceneMusic").Length; ThisIsCool2++)
+            for(int i = 0; i < GameObject.FindGameObjectsWithTag("SceneMusic").Length; i++)
             {
-                GameObject.FindGameObjectsWithTag("SceneMusic")[ThisIsCool2].GetComponent<AudioSource>().mute = true;
+                GameObject.FindGameObjectsWithTag("SceneMusic")[i].GetComponent<AudioSource>().mute = true;
             }
             Lemmings.mute = false;
             Lemmings2.mute = true;
             Lemmings3.mute = true;
-            for(int Herpderp2 = 0; Herpderp2 < GameObject.FindGameObjectsWithTag("GhostWallLevel1").Length; Herpderp2++)
+            for(int i = 0; i < GameObject.FindGameObjectsWithTag("GhostWallLevel1").Length; i++)
             {
-                GameObject.FindGameObjectsWithTag("GhostWallLevel1")[Herpderp2].GetComponent<MeshRenderer>().enabled = false;
-                GameObject.FindGameObjectsWithTag("GhostWallLevel1")[Herpderp2].GetComponent<MeshCollider>().enabled = false;
+                GameObject.FindGameObjectsWithTag("GhostWallLevel1")[i].GetComponent<MeshRenderer>().enabled = false;
+                GameObject.FindGameObjectsWithTag("GhostWallLevel1")[i].GetComponent<MeshCollider>().enabled = false;
             }
             break;
             case 2:
-            for(int ThisIsCool3 = 0; ThisIsCool3 < GameObject.FindGameObjectsWithTag("SceneMusic").Length; ThisIsCool3++)
+            for(int i = 0; i < GameObject.FindGameObjectsWithTag("SceneMusic").Length; i++)
             {
-                GameObject.FindGameObjectsWithTag("SceneMusic")[ThisIsCool3].GetComponent<AudioSource>().mute = true;
+                GameObject.FindGameObjectsWithTag("SceneMusic")[i].GetComponent<AudioSource>().mute = true;
             }
             Lemmings.mute = true;
             Lemmings2.mute = false;
             Lemmings3.mute = true;
-            for(int Herpderp3 = 0; Herpderp3 < GameObject.FindGameObjectsWithTag("GhostWallLevel2").Length; Herpderp3++)
+            for(int i = 0; i < GameObject.FindGameObjectsWithTag("GhostWallLevel2").Length; i++)
             {
-                GameObject.FindGameObjectsWithTag("GhostWallLevel2")[Herpderp3].GetComponent<MeshRenderer>().enabled = false;
-                GameObject.FindGameObjectsWithTag("GhostWallLevel2")[Herpderp3].GetComponent<MeshCollider>().enabled = false;
+                GameObject.FindGameObjectsWithTag("GhostWallLevel2")[i].GetComponent<MeshRenderer>().enabled = false;
+                GameObject.FindGameObjectsWithTag("GhostWallLevel2")[i].GetComponent<MeshCollider>().enabled = false;
             }
-            for(int Herpderp4 = 0; Herpderp4 < GameObject.FindGameObjectsWithTag("GhostWallLevel1").Length; Herpderp4++)
+            for(int i = 0; i < GameObject.FindGameObjectsWithTag("GhostWallLevel1").Length; i++)
             {
-                GameObject.FindGameObjectsWithTag("GhostWallLevel1")[Herpderp4].GetComponent<MeshRenderer>().enabled = true;
-                GameObject.FindGameObjectsWithTag("GhostWallLevel1")[Herpderp4].GetComponent<MeshCollider>().enabled = true;
+                GameObject.FindGameObjectsWithTag("GhostWallLevel1")[i].GetComponent<MeshRenderer>().enabled = true;
+                GameObject.FindGameObjectsWithTag("GhostWallLevel1")[i].GetComponent<MeshCollider>().enabled = true;
             }
             break;
             case 3:
-            for(int ThisIsCool4 = 0; ThisIsCool4 < GameObject.FindGameObjectsWithTag("SceneMusic").Length; ThisIsCool4++)
+            for(int i = 0; i < GameObject.FindGameObjectsWithTag("SceneMusic").Length; i++)
             {
-                GameObject.FindGameObjectsWithTag("SceneMusic")[ThisIsCool4].GetComponent<AudioSource>().mute = true;
+                GameObject.FindGameObjectsWithTag("SceneMusic")[i].GetComponent<AudioSource>().mute = true;
             }
             Lemmings.mute = true;
             Lemmings2.mute = true;
             Lemmings3.mute = false;
-            for(int Herpderp5 = 0; Herpderp5 < GameObject.FindGameObjectsWithTag("GhostWallLevel2").Length; Herpderp5++)
+            for(int i = 0; i < GameObject.FindGameObjectsWithTag("GhostWallLevel2").Length; i++)
             {
-                GameObject.FindGameObjectsWithTag("GhostWallLevel2")[Herpderp5].GetComponent<MeshRenderer>().enabled = true;
-                GameObject.FindGameObjectsWithTag("GhostWallLevel2")[Herpderp5].GetComponent<MeshCollider>().enabled = true;
+                GameObject.FindGameObjectsWithTag("GhostWallLevel2")[i].GetComponent<MeshRenderer>().enabled = true;
+                GameObject.FindGameObjectsWithTag("GhostWallLevel2")[i].GetComponent<MeshCollider>().enabled = true;
             }
-            for(int Herpderp6 = 0; Herpderp6 < GameObject.FindGameObjectsWithTag("GhostWallLevel3").Length; Herpderp6++)
+            for(int i = 0; i < GameObject.FindGameObjectsWithTag("GhostWallLevel3").Length; i++)
             {
-                GameObject.FindGameObjectsWithTag("GhostWallLevel3")[Herpderp6].GetComponent<MeshRenderer>().enabled = false;
-                GameObject.FindGameObjectsWithTag("GhostWallLevel3")[Herpderp6].GetComponent<MeshCollider>().enabled = false;
+                GameObject.FindGameObjectsWithTag("GhostWallLevel3")[i].GetComponent<MeshRenderer>().enabled = false;
+                GameObject.FindGameObjectsWithTag("GhostWallLevel3")[i].GetComponent<MeshCollider>().enabled = false;
             }
             break;
         }
