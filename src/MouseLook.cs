@@ -99,8 +99,6 @@ public class MouseLook : MonoBehaviour
 
         playerBody.Rotate(Vector3.up * mouseX);
 
-        Vector3 forward = transform.TransformDirection(Vector3.forward);
-
         RaycastHit hit;
 
         if(textTimer > 0)

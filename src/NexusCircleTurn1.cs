@@ -17,7 +17,6 @@ public class NexusCircleTurn1 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 billybob = transform.forward;
         Larry.transform.Rotate(Vector3.forward, speed);
     }
 }

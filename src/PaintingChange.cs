@@ -11,7 +11,6 @@ public class PaintingChange : MonoBehaviour
     public Material RandBuffy2;
     public GameObject Buffy;
     private float chance;
-    private float beehive;
     // Start is called before the first frame update
     void Start()
     {
