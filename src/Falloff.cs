@@ -22,7 +22,7 @@ public class Falloff : MonoBehaviour
         {
             // The camera is reset to a solid colour before reloading. The SkyIslands door switches
             // it to the skybox.
-            GameObject.Find("Player").GetComponentInChildren<Camera>().GetComponent<Camera>().clearFlags = CameraClearFlags.SolidColor;
+            GameObject.Find("Player").GetComponentInChildren<Camera>().clearFlags = CameraClearFlags.SolidColor;
             SceneManager.LoadScene("SampleScene");
         }
 
